@@ -54,7 +54,7 @@ namespace POSPrintingActiveX
             var sadsad = g_posPrinter.State;
             text = text + LF + LF + LF + LF + LF + LF + LF;
 
-            g_posPrinter.PrintNormal(1, text);
+            g_posPrinter.PrintNormal(2, text);
             // OPOS CutPaper takes a percentage, so 95 asks for a partial cut that leaves the
             // receipt hanging by a small strip.
             g_posPrinter.CutPaper(95);
@@ -81,6 +81,8 @@ namespace POSPrintingActiveX
             g_posPrinter.PrintNormal(4, str);
             g_posPrinter.BeginRemoval(6000);
             g_posPrinter.EndRemoval();
+            g_posPrinter.ReleaseDevice();
+            g_posPrinter.Close();
             return "yay";
         }
     }

@@ -7,6 +7,8 @@ namespace POS.Devices
 {
     public class OPOSPOSPrinter
     {
+        // A claim is exclusive: while one control holds the printer, another's claim fails.
+        private static OPOSPOSPrinter claimant;
         private bool open, claimed, enabled;
 
         public string DeviceName { get; private set; }
@@ -30,13 +32,15 @@ namespace POS.Devices
 
         public int ClaimDevice(int timeout)
         {
-            claimed = open;
-            return open ? 0 : 1;
+            claimed = open && (claimant == null || claimant == this);
+            if (claimed) claimant = this;
+            return claimed ? 0 : 1;
         }
 
         public int ReleaseDevice()
         {
             int result = claimed ? 0 : 1;
+            if (claimed) claimant = null;
             claimed = enabled = false;
             return result;
         }
@@ -44,7 +48,8 @@ namespace POS.Devices
         public int Close()
         {
             int result = open ? 0 : 1;
-            open = claimed = enabled = false;
+            ReleaseDevice();
+            open = false;
             return result;
         }
 

@@ -23,16 +23,18 @@ public class POSPrintingActiveXTests
     [Fact]
     public void PrintReceiptAddsFourteenLineFeedsCutsAndCanPrintAgain()
     {
-        string receipt = "1: Total 5.00" + new string('\n', 14) + "cut 95%" + Environment.NewLine;
+        string receipt = "2: Total 5.00" + new string('\n', 14) + "cut 95%" + Environment.NewLine;
         Assert.Equal("yay", control.PrintReceipt("Total 5.00"));
         Assert.Equal("yay", control.PrintReceipt("Total 5.00"));
         Assert.Equal(receipt + receipt, printer.ToString());
     }
 
     [Fact]
-    public void PrintStampPrintsCentredOnTheSlip()
+    public void PrintStampPrintsCentredOnTheSlipAndReleasesThePrinter()
     {
+        string stamp = "4: \u001b|1C\n\n\r\u001b|cAPAID\n\u001b|N\n";
         Assert.Equal("yay", control.PrintStamp("PAID"));
-        Assert.Equal("4: \u001b|1C\n\n\r\u001b|cAPAID\n\u001b|N\n", printer.ToString());
+        Assert.Equal("yay", new POSPrintingActiveX.POSPrintingActiveX().PrintStamp("PAID"));
+        Assert.Equal(stamp + stamp, printer.ToString());
     }
 }
