@@ -9,7 +9,8 @@ namespace POS.Devices
     {
         // A claim is exclusive: while one control holds the printer, another's claim fails.
         private static OPOSPOSPrinter claimant;
-        private bool open, claimed, enabled;
+        private bool open, enabled;
+        private bool Claimed => claimant == this;
 
         public string DeviceName { get; private set; }
         public string DeviceDescription => "Stand-in POS printer";
@@ -19,7 +20,7 @@ namespace POS.Devices
         public bool DeviceEnabled
         {
             get { return enabled; }
-            set { enabled = claimed && value; }
+            set { enabled = Claimed && value; }
         }
 
         public int Open(string deviceName)
@@ -32,16 +33,15 @@ namespace POS.Devices
 
         public int ClaimDevice(int timeout)
         {
-            claimed = open && (claimant == null || claimant == this);
-            if (claimed) claimant = this;
-            return claimed ? 0 : 1;
+            if (open && claimant == null) claimant = this;
+            return Claimed ? 0 : 1;
         }
 
         public int ReleaseDevice()
         {
-            int result = claimed ? 0 : 1;
-            if (claimed) claimant = null;
-            claimed = enabled = false;
+            int result = Claimed ? 0 : 1;
+            if (Claimed) claimant = null;
+            enabled = false;
             return result;
         }
 
