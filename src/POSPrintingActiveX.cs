@@ -16,12 +16,9 @@ namespace POSPrintingActiveX
 
         static POSPrintingActiveX()
         {
-            char newline = (char)10;
-            LF  = newline.ToString();
-            char escapechar = (char)27;
-            ESC = escapechar.ToString();
-            char enterchar = (char)23; // ctrl + w
-            ENTER = enterchar.ToString();
+            LF = "\n";
+            ESC = "\u001b";
+            ENTER = "\u0017"; // ctrl + w
         }
 
         [ComVisible(true)]
