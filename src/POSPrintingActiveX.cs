@@ -46,9 +46,9 @@ namespace POSPrintingActiveX
             // Seven line feeds are added here and seven more after the reads below, so 14 blank
             // lines move the last printed line past the cutter before CutPaper runs.
             text = text + LF + LF + LF + LF + LF + LF + LF;
-            var daa = g_posPrinter.DeviceDescription;
-            var sdfa = g_posPrinter.DeviceName;
-            var sadsad = g_posPrinter.State;
+            var deviceDescription = g_posPrinter.DeviceDescription;
+            var deviceName = g_posPrinter.DeviceName;
+            var state = g_posPrinter.State;
             text = text + LF + LF + LF + LF + LF + LF + LF;
 
             g_posPrinter.PrintNormal(2, text);
